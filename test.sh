@@ -1,5 +1,5 @@
 command -v xinetd || { apt-get update; apt-get install -y chrony xinetd faketime; } >/dev/null
-dotnet build 001_RebexSamples -o out/1 -v q && dotnet build 002_RebexSamples -o out/2 -v q || exit 1
+dotnet build TimeGetTimeDifference -o out/1 -v q && dotnet build TimeSimpleSyncOverDaytime -o out/2 -v q || exit 1
 chronyd -x local 'allow 127.0.0.1'
 faketime -f +30s xinetd -f "$PWD/daytime.conf" -pidfile "$PWD/out/pid"
 sleep 1
